@@ -19,7 +19,7 @@ public class ColliderScript : MonoBehaviour
     /// <summary>
     /// Stores whatever object touched last; nothing clears it.
     /// </summary>
-    void OnCollisionEnter(Collider other)
+    void OnCollisionEnter(Collision other)
     {
         hit = other.gameObject;
     }
