@@ -22,8 +22,8 @@ namespace UnityEngine
         {
             Time.deltaTime = Step;
             // Objects made during this frame take part from the next one.
-            GameObject[] objects = Objects.ToArray();
-            MonoBehaviour[] behaviours = objects.SelectMany(obj => obj.components).OfType<MonoBehaviour>().ToArray();
+            Component[] components = Objects.SelectMany(obj => obj.components).ToArray();
+            MonoBehaviour[] behaviours = components.OfType<MonoBehaviour>().ToArray();
 
             foreach (string message in new[] { "FixedUpdate", "Update" })
             {
@@ -41,7 +41,7 @@ namespace UnityEngine
                 }
             }
 
-            Collider[] colliders = objects.SelectMany(obj => obj.components).OfType<Collider>().ToArray();
+            Collider[] colliders = components.OfType<Collider>().ToArray();
             for (int i = 0; i < colliders.Length; i++)
             {
                 for (int j = i + 1; j < colliders.Length; j++)
