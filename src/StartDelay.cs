@@ -5,12 +5,14 @@ public class StartDelay : MonoBehaviour
     public float TimeDelay = 3;
     LevelTimer levTimer;
     SequenceFlasher seqflash;
+    float setDelay;
 
 	// Use this for initialization
 	void Start ()
     {
         seqflash = GetComponent<SequenceFlasher>();
         levTimer = GameObject.FindGameObjectWithTag("LevelTimer").GetComponent<LevelTimer>();
+        setDelay = TimeDelay;
 	}
 	
 	// Update is called once per frame
@@ -23,8 +25,8 @@ public class StartDelay : MonoBehaviour
             seqflash.enabled = true;
             levTimer.enabled = true;
             this.enabled = false;
-            // Restored so the next restart waits the same 3 seconds.
-            TimeDelay = 3;
+            // Restored so the next restart waits the same delay.
+            TimeDelay = setDelay;
         }
 	}
 }

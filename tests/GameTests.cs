@@ -163,6 +163,8 @@ public class GameTests
     [Fact]
     public void Click_after_game_over_starts_a_new_game()
     {
+        // A delay other than the default, as set in the editor, holds for the restart too.
+        Find<StartDelay>("CrystalControl").TimeDelay = 2;
         int[] sequence = PlayBack();
         ClickOn(Crystals[sequence[0]]);
         Wait(30);
@@ -175,7 +177,7 @@ public class GameTests
         Assert.All(Crystals, crystal => Assert.Equal(("idle", 0.25f), (Look(crystal), crystal.GetComponent<Light>().intensity)));
         Assert.Equal(1, Crystals[sequence[0]].GetComponent<Light>().color.g);
 
-        Wait(2.9f);
+        Wait(1.9f);
         Assert.False(Find<SequenceFlasher>("CrystalControl").enabled);
         Wait(0.2f);
         Assert.True(Find<SequenceFlasher>("CrystalControl").enabled);
